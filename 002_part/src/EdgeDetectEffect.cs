@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Edge Detect Effect
+/// </summary>
+[ExecuteInEditMode()]
+[AddComponentMenu ("Image Effects/Edge Detection (Color)")]
+public class EdgeDetectEffect : ImageEffectBase {
+	
+	public float threshold = 0.2f;
+
+	// Called by camera to apply image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination) {
+		
+		// The threshold is squared first, so 0.2 becomes 0.04. The property name must match the
+		// shader's spelling.
+		material.SetFloat ("_Treshold", threshold*threshold);
+		Graphics.Blit (source, destination, material);
+	}
+}
