@@ -32,7 +32,7 @@ public class TruckController : MonoBehaviour {
 	public bool clear=false;
 	
 	[HideInInspector]
-	public game gameScript;
+	public Game gameScript;
 	
 	public Joystick joySteer;
 	public Joystick joyGas;
@@ -48,7 +48,7 @@ public class TruckController : MonoBehaviour {
 		// Sets the center of mass 0.05 below the body origin; a lower center of mass resists
 		// tipping.
 		rigidbody.centerOfMass = new Vector3(0f,-0.05f,0f);
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game> ();
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<Game> ();
 		// Pads are looked up by exact object name; if one is missing, GetComponent on null throws
 		// here.
 		joySteer =	GameObject.Find("Single Joystick").GetComponent<Joystick>();

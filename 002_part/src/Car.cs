@@ -31,6 +31,7 @@ public class Car : MonoBehaviour {
 	private Joystick joyConnect;
 	private int carSpeed;
 	private bool connectPhase = false;
+	private StreelWheel streelWheel;
 	void Start () {
 		//lower ceter of mass
 		rigidbody.centerOfMass = new Vector3(0, -0.05f, 0);
@@ -40,6 +41,9 @@ public class Car : MonoBehaviour {
 		joyBrake = GameObject.Find("Brake Pad").GetComponent<Joystick>();
 		joyGas = GameObject.Find("Gas Pad").GetComponent<Joystick>();
 		joyConnect = GameObject.Find("Connect Pad").GetComponent<Joystick>();
+		
+		// Overwrites the Inspector value, so StreelWheel must sit on this same object.
+		streelWheel = GetComponent<StreelWheel>();
 	}
 	
 	void FixedUpdate () {
@@ -115,8 +119,22 @@ public class Car : MonoBehaviour {
 			}
 		}
 		
+		// With a StreelWheel the car is steered by the on-screen wheel instead of the joystick.
+		if (streelWheel)
+		{
+			// Keeps writing until both front wheels read 0, so a recentred wheel also straightens the
+			// colliders.
+			if(streelWheel.GetAngle()!=0 || frontRight.steerAngle!=0 || frontLeft.steerAngle !=0){
+				float steerAngle = streelWheel.GetAngle();
+				// GetAngle stays within -1..1, so 0.5 with maxAngle 30 gives 15 degrees.
+				wheelAngle = steerAngle * maxAngle;
+				
+				frontRight.steerAngle = wheelAngle;
+				frontLeft.steerAngle = wheelAngle;
+			}
+		}
 		//STEER
-		if ( joySteer.position.x != 0 ) {
+		else if ( joySteer.position.x != 0 ) {
 			
             float h = joySteer.position.x;
 			if(h < 0)

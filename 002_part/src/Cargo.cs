@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Cargo : MonoBehaviour {
 	
-	private Car carScript;
+	private GameObject carObject;
 	void Awake()
 	{
 		// A low center of mass helps the cargo stay upright on the trailer.
 		gameObject.rigidbody.centerOfMass = new Vector3 (0,-0.35f,0);
-		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+		carObject = GameObject.FindGameObjectWithTag("car");
 		
 	}
 	
@@ -18,7 +18,7 @@ public class Cargo : MonoBehaviour {
 		// lost.
 		if (tagName != "trailer" && tagName != "crate")
 		{
-			carScript.LostObject();
+			carObject.SendMessage("LostObject");
 		}
 	}
 }

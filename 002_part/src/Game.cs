@@ -32,7 +32,6 @@ public class Game : MonoBehaviour {
 	public bool carParked = false;
 	public bool trailerParked = false;
 	
-	private Car carScript;
 	private bool isTrailer = false;
 	public bool connected = false;
 	
@@ -43,7 +42,8 @@ public class Game : MonoBehaviour {
 	
 	
 	void Awake () {
-		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+		// Car or TruckController, whichever sits on the car object, gets its calls by message.
+		carObject = GameObject.FindGameObjectWithTag("car");
 	}
 	void Start () {
 		//check if there is a trailer attached
@@ -114,7 +114,7 @@ public class Game : MonoBehaviour {
 		setTimer = true;
 		restartLevel = true;
 		runTimer = false;
-		carScript.OutOfTime();
+		carObject.SendMessage("OutOfTime");
 	}
 	public void CargoLost(){
 		cargoLost = true;
@@ -133,7 +133,7 @@ public class Game : MonoBehaviour {
 		nextLevel = true;
 		setTimer = true;
 		runTimer = false;
-		carScript.Clear();
+		carObject.SendMessage("Clear");
 	}
 	public void RestartLevel(){
 		Application.LoadLevel(Application.loadedLevel);

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Trailer : MonoBehaviour {
 	
-	private Car carScript;
+	private GameObject carObject;
 	void Awake()
 	{
-		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+		carObject = GameObject.FindGameObjectWithTag("car");
 		
 	}
 	
@@ -16,7 +16,7 @@ public class Trailer : MonoBehaviour {
 		// counts as a car crash.
 		if (tagName == "cone" || tagName == "baricade" || tagName == "fence" || tagName == "pole" || tagName == "garadge" || tagName == "block" || tagName == "pipe")
 		{
-				carScript.Crashed();
+				carObject.SendMessage("Crashed");
 		}
 	}
 }

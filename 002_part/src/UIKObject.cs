@@ -51,6 +51,7 @@ public class UIKObject {
         m_Type = other.m_Type;
         m_UseCustomStyle = other.m_UseCustomStyle;
         m_Style = new GUIStyle(other.m_Style);
+        m_Box = new UIKBox(other.m_Box);
         m_Button = new UIKButton(other.m_Button);
         m_DropDownList = new UIKDropDownList(other.m_DropDownList);
         m_Label = new UIKLabel(other.m_Label);
@@ -165,8 +166,7 @@ public class UIKObject {
     }
 
     /// <summary>
-    /// Returns the part matching the given type, or null for slider, scrollbar and drop-down list.
-    /// Callers must cast the result.
+    /// Returns the part matching the given type. Callers must cast the result.
     /// </summary>
     public object GetPropertyWithType(m_ObjType type)
     {
@@ -189,6 +189,15 @@ public class UIKObject {
 
             case m_ObjType.m_Toggle:
                 return m_Toggle;
+
+            case m_ObjType.m_Slider:
+                return m_Slider;
+
+            case m_ObjType.m_Scrollbar:
+                return m_Scrollbar;
+
+            case m_ObjType.m_DropDownList:
+                return m_DropDownList;
 
             default:
                 return null;

@@ -23,10 +23,11 @@ public class UIKObjectTransform {
     }
 
     /// <summary>
-    /// Copies the anchor, the autosize flag and the position rectangle.
+    /// Copies the anchor, the autosize flag and type, and the position rectangle.
     /// </summary>
     public UIKObjectTransform(UIKObjectTransform other) {
         m_autoSize = other.m_autoSize;
+        m_AutosizeType = other.m_AutosizeType;
         m_PositionOn = other.m_PositionOn;
         m_Pos = new Rect(other.m_Pos);
     }
