@@ -52,7 +52,6 @@ namespace UnityEngine
         public Texture texture;
         public GUIStyle style;
         public float rotation;
-        public override string ToString() => kind + " " + (style?.name ?? texture?.name) + (text == null ? "" : " \"" + text + "\"");
     }
 
     public static class GUI

@@ -29,15 +29,13 @@ namespace UnityEngine
 
     public class Collision
     {
-        public readonly Collider collider;
-        public GameObject gameObject => collider.gameObject;
-        internal Collision(Collider other) { collider = other; }
+        public readonly GameObject gameObject;
+        internal Collision(Collider other) { gameObject = other.gameObject; }
     }
 
     public struct RaycastHit
     {
         public Vector3 point;
-        public Collider collider;
     }
 
     public static class Physics
@@ -69,7 +67,7 @@ namespace UnityEngine
                 if (enter <= exit && enter <= distance && enter < best)
                 {
                     best = enter;
-                    hitInfo = new RaycastHit { point = origin + d * enter, collider = c };
+                    hitInfo = new RaycastHit { point = origin + d * enter };
                 }
             }
             return best != float.MaxValue;
