@@ -137,9 +137,9 @@ public class RoundTests : EngineTest
     }
 
     [Theory]
-    [InlineData(true, true, "car", true, false)]
-    [InlineData(false, true, "trailer", false, true)]
-    public void GarageParksOneOfTheTwoParkCarWinning(bool parkCar, bool parkTrailer, string tag, bool car, bool trailer)
+    [InlineData(true, true, true, false)]
+    [InlineData(false, true, false, true)]
+    public void GarageParksOneOfTheTwoParkCarWinning(bool parkCar, bool parkTrailer, bool car, bool trailer)
     {
         Engine.AddScene("Garage", () =>
         {

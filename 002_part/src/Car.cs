@@ -42,7 +42,7 @@ public class Car : MonoBehaviour {
 		joyGas = GameObject.Find("Gas Pad").GetComponent<Joystick>();
 		joyConnect = GameObject.Find("Connect Pad").GetComponent<Joystick>();
 		
-		// Overwrites the Inspector value, so StreelWheel must sit on this same object.
+		// The on-screen wheel, if any, must sit on this same object.
 		streelWheel = GetComponent<StreelWheel>();
 	}
 	
