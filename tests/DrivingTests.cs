@@ -73,7 +73,12 @@ public class DrivingTests : EngineTest
     {
         Load(2);
         var wheel = Tagged("car").AddComponent<StreelWheel>(w => w.maximumAngle = 120);
+        Input.BeginTouch(5, new Vector2(600, 203));
         Frames(1);
+        Input.MoveTouch(5, new Vector2(700, 303));
+        Frames(1);
+        Assert.Equal(0, wheel.GetAngle());
+        Input.EndTouch(5);
         // The wheel's centre is at 75 + 128 from the left and the bottom.
         Input.BeginTouch(1, new Vector2(203, 303));
         Frames(1);
