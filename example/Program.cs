@@ -18,9 +18,9 @@ public static class Program
 
     // Speeds the car up by its motor torque and slows it by its brakes and rolling, as the engine's
     // physics would, and moves it by that velocity, and the trailer with it while hitched.
-    public static void Physics()
+    static void Physics()
     {
-        GameObject car = GameObject.FindGameObjectWithTag("car"), trailer = GameObject.FindGameObjectWithTag("trailer");
+        GameObject car = Car, trailer = GameObject.FindGameObjectWithTag("trailer");
         WheelCollider wheel = car.GetComponent<Car>().frontRight;
         float speed = car.rigidbody.velocity.z, slow = (wheel.brakeTorque > 0 ? 10 : 1) * Time.deltaTime;
         speed = Math.Abs(speed) <= slow ? 0 : speed - Math.Sign(speed) * slow;
