@@ -47,10 +47,11 @@ public class UIKitTests : EngineTest
     public void PageWithGlobalSkinDrawsWithIt()
     {
         var skin = new GUISkin();
-        skin.label.fontSize = 21;
-        Kit("", new UIKPage("a") { m_useGlobalSkin = true, m_globalSkin = skin, m_Objects = { new UIKObject { m_Type = Kind.m_Label, m_Label = new UIKLabel() } } });
+        (skin.label.fontSize, skin.button.fontSize, skin.box.fontSize) = (17, 15, 19);
+        Kit("", new UIKPage("a") { m_useGlobalSkin = true, m_globalSkin = skin, m_Objects = { new UIKObject { m_Type = Kind.m_Label, m_Label = new UIKLabel() },
+            new UIKObject { m_Type = Kind.m_Button, m_Button = new UIKButton() }, new UIKObject { m_Type = Kind.m_Box, m_Box = new UIKBox() } } });
         Frames(1);
-        Assert.Equal(21, Draw("Label").style.fontSize);
+        Assert.Equal((17, 15, 19), (Draw("Label").style.fontSize, Draw("Button").style.fontSize, Draw("Box").style.fontSize));
     }
 
     [Theory]
@@ -165,10 +166,11 @@ public class UIKitTests : EngineTest
         Assert.Equal("in", Draw("Label").text);
         Input.mousePosition = new Vector3(50, 400, 0);
         Input.PressKey(KeyCode.Mouse0);
-        Event.current.mousePosition = new Vector2(50, 100);
+        Engine.Click(new Vector2(50, 100));
         Frames(1);
+        Assert.Equal(Vector2.zero, scroll.m_Scrollbar.m_scrollPosition);
         Input.mousePosition = new Vector3(40, 430, 0);
-        Event.current.isMouse = true;
+        Engine.Click(new Vector2(40, 70));
         Frames(1);
         Assert.Equal((10f, 30f), (scroll.m_Scrollbar.m_scrollPosition.x, scroll.m_Scrollbar.m_scrollPosition.y));
     }
@@ -178,12 +180,18 @@ public class UIKitTests : EngineTest
     {
         Engine.AddScene("Next", () => { });
         var receiver = new GameObject("R").AddComponent<Receiver>();
-        UIKObject button = Obj(Kind.m_Button);
-        button.m_Button = new UIKButton { m_SoundClick = new AudioClip(), m_LevelName = "Next", m_PageName = "b", m_URL = "http://localhost/" };
+        UIKObject button = Obj(Kind.m_Button), next = Obj(Kind.m_Button), label = Obj(Kind.m_Label);
+        button.m_Button = new UIKButton { m_SoundClick = new AudioClip(), m_Action = UIKButton.m_BtnAction.m_SendMessage, m_LevelName = "Next", m_PageName = "b", m_URL = "http://localhost/" };
         button.m_Button.m_SendMessage.m_Target = receiver.gameObject;
         button.m_Button.m_SendMessage.m_FunctionName = "Ping";
-        UIKPage b = Page("b", button);
-        UIKit kit = Kit("a", Page("a", button), b);
+        next.m_Button = new UIKButton { m_Action = UIKButton.m_BtnAction.m_OpenPage, m_PageName = "b" };
+        label.m_Label = new UIKLabel();
+        UIKPage b = Page("b", label, button);
+        UIKit kit = Kit("a", Page("a", next), b);
+        // The click that opens b is used up; b's button at the same spot does not take it.
+        Engine.Click(new Vector2(15, 25));
+        Frames(1);
+        Assert.Equal((b, 0), (kit.currentPage, receiver.calls));
         void Click(UIKButton.m_BtnAction action)
         {
             button.m_Button.m_Action = action;

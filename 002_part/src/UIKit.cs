@@ -97,7 +97,7 @@ public class UIKit : MonoBehaviour {
 			else
 				oStyle = new GUIStyle(obj.m_Style);
 			
-			GUI.skin.button.fontSize = (GUI.skin.label.fontSize == 0) ? 13 : GUI.skin.label.fontSize;
+			GUI.skin.button.fontSize = (GUI.skin.button.fontSize == 0) ? 13 : GUI.skin.button.fontSize;
 			oStyle.fontSize = (obj.m_Transform.m_autoSize)?((obj.m_UseCustomStyle)?(int)(obj.m_Style.fontSize * obj.m_Factor):(int)(GUI.skin.button.fontSize * obj.m_Factor)):(obj.m_UseCustomStyle)?obj.m_Style.fontSize:GUI.skin.button.fontSize;
 				if(GUI.Button(tempRect, obj.m_Button.m_Text, oStyle))
 				{
@@ -140,7 +140,7 @@ public class UIKit : MonoBehaviour {
 				else
 					oStyle = new GUIStyle(obj.m_Style);
 				
-				GUI.skin.box.fontSize = (GUI.skin.label.fontSize == 0) ? 13 : GUI.skin.label.fontSize;
+				GUI.skin.box.fontSize = (GUI.skin.box.fontSize == 0) ? 13 : GUI.skin.box.fontSize;
 				oStyle.fontSize = (obj.m_Transform.m_autoSize)?((obj.m_UseCustomStyle)?(int)(obj.m_Style.fontSize * obj.m_Factor):(int)(GUI.skin.box.fontSize * obj.m_Factor)):(obj.m_UseCustomStyle)?obj.m_Style.fontSize:GUI.skin.box.fontSize;
 				GUI.Box(tempRect, obj.m_Box.m_Title, oStyle);
 			break;

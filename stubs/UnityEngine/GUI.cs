@@ -58,7 +58,7 @@ namespace UnityEngine
     {
         static GUISkin current;
         static GUISkin defaultSkin = new GUISkin { name = "default" };
-        /// <summary>What this frame's OnGUI passes drew.</summary>
+        /// <summary>What this frame's OnGUI pass drew (the mouse event's pass, when there is one).</summary>
         public static readonly List<Drawn> drawn = new List<Drawn>();
 
         public static GUISkin skin { get => current ?? defaultSkin; set => current = value; }
@@ -77,7 +77,14 @@ namespace UnityEngine
         static void Keep(string kind, Rect rect, string text, Texture texture, GUIStyle style) =>
             drawn.Add(new Drawn { kind = kind, rect = rect, text = text, texture = texture, style = style, rotation = matrix.rotation });
 
-        static bool Clicked(Rect rect) => Engine.click is Vector2 p && rect.Contains(p);
+        // A control that takes the click uses the event up, so no later control takes it too.
+        static bool Clicked(Rect rect)
+        {
+            if (!(Engine.click is Vector2 p && rect.Contains(p))) return false;
+            Engine.click = null;
+            Event.current.isMouse = false;
+            return true;
+        }
 
         public static void Label(Rect position, string text, GUIStyle style) => Keep("Label", position, text, null, style);
         public static void Box(Rect position, string text, GUIStyle style) => Keep("Box", position, text, null, style);
