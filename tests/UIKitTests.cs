@@ -181,23 +181,22 @@ public class UIKitTests : EngineTest
         Engine.AddScene("Next", () => { });
         var receiver = new GameObject("R").AddComponent<Receiver>();
         UIKObject button = Obj(Kind.m_Button), next = Obj(Kind.m_Button), label = Obj(Kind.m_Label);
-        button.m_Button = new UIKButton { m_SoundClick = new AudioClip(), m_Action = UIKButton.m_BtnAction.m_SendMessage, m_LevelName = "Next", m_PageName = "b", m_URL = "http://localhost/" };
+        button.m_Button = new UIKButton { m_SoundClick = new AudioClip(), m_LevelName = "Next", m_PageName = "b", m_URL = "http://localhost/" };
         button.m_Button.m_SendMessage.m_Target = receiver.gameObject;
         button.m_Button.m_SendMessage.m_FunctionName = "Ping";
         next.m_Button = new UIKButton { m_Action = UIKButton.m_BtnAction.m_OpenPage, m_PageName = "b" };
         label.m_Label = new UIKLabel();
         UIKPage b = Page("b", label, button);
         UIKit kit = Kit("a", Page("a", next), b);
-        // The click that opens b is used up; b's button at the same spot does not take it.
-        Engine.Click(new Vector2(15, 25));
-        Frames(1);
-        Assert.Equal((b, 0), (kit.currentPage, receiver.calls));
         void Click(UIKButton.m_BtnAction action)
         {
             button.m_Button.m_Action = action;
             Engine.Click(new Vector2(15, 25));
             Frames(1);
         }
+        // The click that opens b is used up; b's button at the same spot does not take it.
+        Click(UIKButton.m_BtnAction.m_SendMessage);
+        Assert.Equal((b, 0), (kit.currentPage, receiver.calls));
         Click(UIKButton.m_BtnAction.m_SendMessage);
         Assert.Equal(1, receiver.calls);
         Click(UIKButton.m_BtnAction.m_OpenPage);
