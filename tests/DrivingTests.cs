@@ -34,7 +34,7 @@ public class DrivingTests : EngineTest
     public void BrakeBrakesWhileMovingAndReversesAtRest()
     {
         Load(2);
-        Tagged("car").rigidbody.velocity = new Vector3(0, 0, 1);
+        Tagged("car").rigidbody.velocity = new Vector3(0, 0, 0.5f);
         Frames(1);
         Touch(1, "Brake Pad");
         Frames(2);
@@ -45,11 +45,11 @@ public class DrivingTests : EngineTest
         Touch(2, "Brake Pad");
         Frames(2);
         Assert.All(CarWheels, w => Assert.Equal((0f, -20f), (w.brakeTorque, w.motorTorque)));
-        // Clear brakes as the pad does: at rest it reverses.
+        // A cleared car brakes, at rest too.
         Input.EndTouch(2);
         Tagged("car").SendMessage("Clear");
         Frames(2);
-        Assert.All(CarWheels, w => Assert.Equal(-20f, w.motorTorque));
+        Assert.All(CarWheels, w => Assert.Equal((500f, 0f), (w.brakeTorque, w.motorTorque)));
     }
 
     [Fact]
@@ -138,6 +138,10 @@ public class DrivingTests : EngineTest
         Scenes.Box("Cone", "cone", new Vector3(1.2f, 0.5f, -5), new Vector3(1, 1, 1));
         Frames(1);
         Assert.True(truck.lostObj && truck.crashed);
+        truck.rigidbody.velocity = Vector3.zero;
+        truck.gameObject.SendMessage("Clear");
+        Frames(1);
+        Assert.All(all, w => Assert.Equal((500f, 0f), (w.brakeTorque, w.motorTorque)));
         Assert.Empty(Engine.errors);
     }
 }

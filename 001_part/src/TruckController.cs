@@ -67,8 +67,8 @@ public class TruckController : MonoBehaviour {
 		
 		if(joyBrake.tapCount >0	|| clear==alwaysTrue){
 			// A brake pressed while moving brakes for the whole press; pressed at carSpeed 0, it
-			// reverses instead.
-			if(carSpeed > 0.01f || carSpeed < -0.01f){
+			// reverses instead. A cleared truck only brakes.
+			if(carSpeed > 0.01f || carSpeed < -0.01f || clear){
 					backLeft.brakeTorque = brakeTorque;
 					backRight.brakeTorque = brakeTorque;
 					middleLeft.brakeTorque = brakeTorque;

@@ -49,15 +49,15 @@ public class Car : MonoBehaviour {
 	void FixedUpdate () {
 		
 		// The speed is only refreshed while the brake is up, so braking uses the last speed seen
-		// before the press. The cast comes before the * 5, so the fraction is dropped first.
-		if (joyBrake.tapCount == 0) { carSpeed =(int) rigidbody.velocity.magnitude * 5; }
+		// before the press. The cast truncates, so anything under 0.2 m/s gives 0.
+		if (joyBrake.tapCount == 0) { carSpeed =(int) (rigidbody.velocity.magnitude * 5); }
 		
 		//BREAK CARH & TRUCK
 		if (joyBrake.tapCount > 0 || clear)
 		{
 			// carSpeed is an int, so this is true whenever it is at least 1. Holding the brake at
-			// 0 gives reverse torque instead.
-			if(carSpeed > 0.01f || carSpeed < -0.01f)
+			// 0 gives reverse torque instead; a cleared car only brakes.
+			if(carSpeed > 0.01f || carSpeed < -0.01f || clear)
 			{
 				backLeft.brakeTorque = brakeTorque;
 				backRight.brakeTorque = brakeTorque;
