@@ -44,7 +44,8 @@ public class AutoTurningForGUIT : MonoBehaviour {
 		//*************************
 		// Factor de Redimension
 		//*************************
-		if (lastWidth != screenWidth || lastHeight != screenHeight) {
+		bool resized = lastWidth != screenWidth || lastHeight != screenHeight;
+		if (resized) {
 			if (m_AutosizeType == m_AutosizeTypes.Auto) {
 				// Wider than 2:1 scales by height, otherwise by width. Example: 1920x1080 is not
 				// wider than 2:1, so the factor is 1920/1024 = 1.875.
@@ -67,9 +68,9 @@ public class AutoTurningForGUIT : MonoBehaviour {
 			lastHeight = screenHeight;
 		}
 		//*************************
-		// Nos fijamos si cambio en algo la pocision, sino no ejecutamos to doo el codigo de recalcular pos.
+		// Nos fijamos si cambio en algo la pocision o la pantalla, sino no ejecutamos to doo el codigo de recalcular pos.
 		//*************************
-		if (m_completePos.x != m_Pos.x || 
+		if (resized || m_completePos.x != m_Pos.x || 
 			m_completePos.y != m_Pos.y ||
 			m_completePos.width != m_Pos.width ||
 			m_completePos.height != m_Pos.height ) {

@@ -66,7 +66,8 @@ public class UIKObject {
     public Rect CalculateCompletePosition(float screenWidth, float screenHeight)
     {
         // only apply factor if a diferent screen resolution are being used
-        if (lastWidth != screenWidth || lastHeight != screenHeight)
+        bool resized = lastWidth != screenWidth || lastHeight != screenHeight;
+        if (resized)
         {
             switch (m_Transform.m_AutosizeType)
             {
@@ -96,9 +97,9 @@ public class UIKObject {
         }
 
         
-        // Layout is recomputed only when m_completePos differs from m_Pos. Otherwise the stored
-        // rectangle is returned unchanged.
-        if (m_Transform.m_completePos.x != m_Transform.m_Pos.x || m_Transform.m_completePos.y != m_Transform.m_Pos.y ||
+        // Layout is recomputed when the screen size changed or m_completePos differs from m_Pos.
+        // Otherwise the stored rectangle is returned unchanged.
+        if (resized || m_Transform.m_completePos.x != m_Transform.m_Pos.x || m_Transform.m_completePos.y != m_Transform.m_Pos.y ||
             m_Transform.m_completePos.width != m_Transform.m_Pos.width || m_Transform.m_completePos.height != m_Transform.m_Pos.height) {
             // Size is set before the anchor cases because the right, bottom and centre anchors
             // subtract it from the screen edge.
