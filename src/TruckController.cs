@@ -58,14 +58,12 @@ public class TruckController : MonoBehaviour {
 	}
 	
 		public void FixedUpdate () {
-		bool alwaysTrue=true;
-			
 		// Sampled only while the brake is up, so a held brake keeps the speed from before the
 		// press. The cast truncates, so 3.1 m/s gives 15 and anything under 0.2 m/s gives 0.
 		if(joyBrake.tapCount == 0)
 			carSpeed = (int)(rigidbody.velocity.magnitude * 5);
 		
-		if(joyBrake.tapCount >0	|| clear==alwaysTrue){
+		if(joyBrake.tapCount >0	|| clear){
 			// A brake pressed while moving brakes for the whole press; pressed at carSpeed 0, it
 			// reverses instead. A cleared truck only brakes.
 			if(carSpeed > 0.01f || carSpeed < -0.01f || clear){
@@ -161,8 +159,7 @@ public class TruckController : MonoBehaviour {
                 GameObject guide = GameObject.FindGameObjectWithTag("guide");
                 GameObject hook = GameObject.FindGameObjectWithTag("hook");
 				
-				float dis; 
-                dis = Vector3.Distance(guide.transform.position, hook.transform.position);
+				float dis = Vector3.Distance(guide.transform.position, hook.transform.position);
                 // Guide and hook must be within 0.3 units. A non-kinematic guide couples and a
                 // kinematic one uncouples.
                 if(dis < 0.3f){
@@ -180,9 +177,7 @@ public class TruckController : MonoBehaviour {
 	}
 	
 	public void OnCollisionEnter(Collision col){
-		string tag = null;
-				
-		tag = col.gameObject.tag;
+		string tag = col.gameObject.tag;
 		
 		// Tags must match exactly, "baricade" included. crashed is not checked, so every such hit
 		// reports to the game again.
