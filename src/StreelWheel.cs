@@ -39,10 +39,10 @@ public class StreelWheel : MonoBehaviour {
 		print(wheelAngle);
 		if (wheelBeingHeld) {
 			Vector2 inputPosition = new Vector2();
-			foreach (Touch touch1 in Input.touches) {
-				if (touch1.fingerId == touchId) {
-					inputPosition = touch1.position;
-					if (touch1.phase == TouchPhase.Ended || touch1.phase == TouchPhase.Canceled) {
+			foreach (Touch touch in Input.touches) {
+				if (touch.fingerId == touchId) {
+					inputPosition = touch.position;
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 						
 						wheelBeingHeld=false; }
 				}
@@ -50,12 +50,12 @@ public class StreelWheel : MonoBehaviour {
 			
 			// Vector2.Angle is unsigned (0..180), so the side of the center picks the direction.
 			// Touches within 20 pixels of the center are ignored.
-			var currentAngle1 = Vector2.Angle(Vector2.up, inputPosition - wheelCenter);
+			var currentAngle = Vector2.Angle(Vector2.up, inputPosition - wheelCenter);
 			if (Vector2.Distance(inputPosition, wheelCenter) > 20) {
 				if (inputPosition.x > wheelCenter.x) {
-					wheelAngle -= (currentAngle1 - wheelTempAngle);
+					wheelAngle -= (currentAngle - wheelTempAngle);
 				} else {
-					wheelAngle += (currentAngle1 - wheelTempAngle);
+					wheelAngle += (currentAngle - wheelTempAngle);
 				}
 			}
 			if (wheelAngle > maximumAngle) {
@@ -63,14 +63,14 @@ public class StreelWheel : MonoBehaviour {
 			} else if (wheelAngle < -maximumAngle) {
 				wheelAngle = -maximumAngle;
 			}
-			wheelTempAngle = currentAngle1;
+			wheelTempAngle = currentAngle;
 		}else{
-			foreach (var touch1 in Input.touches) {
-				if (touch1.phase == TouchPhase.Began) {
-					if (wheelPosition.Contains(new Vector2(touch1.position.x, Screen.height-touch1.position.y))) {
+			foreach (var touch in Input.touches) {
+				if (touch.phase == TouchPhase.Began) {
+					if (wheelPosition.Contains(new Vector2(touch.position.x, Screen.height-touch.position.y))) {
 						wheelBeingHeld = true;
-						wheelTempAngle = Vector2.Angle(Vector2.up, touch1.position - wheelCenter);
-						touchId = touch1.fingerId;
+						wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
+						touchId = touch.fingerId;
 					}
 				}
 			}
