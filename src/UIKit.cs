@@ -55,9 +55,8 @@ public class UIKit : MonoBehaviour {
 		if(!obj.m_Active)
 			return;
 		GUIStyle oStyle;
-		Rect tempRect = new Rect();
 		GUI.backgroundColor = obj.m_Color;
-		tempRect = obj.CalculateCompletePosition(m_width, m_height);
+		Rect tempRect = obj.CalculateCompletePosition(m_width, m_height);
 
 		switch(obj.m_Type){
 			case UIKObject.m_ObjType.m_Label:
@@ -272,8 +271,8 @@ public class UIKit : MonoBehaviour {
 				obj.m_DropDownList.m_activeItem.fontSize = (obj.m_DropDownList.m_activeItem.fontSize == 0) ? 13 : obj.m_DropDownList.m_activeItem.fontSize;
 				obj.m_DropDownList.m_normalItem.fontSize = (obj.m_DropDownList.m_normalItem.fontSize == 0) ? 13 : obj.m_DropDownList.m_normalItem.fontSize;
 				
-				GUIStyle nrmlItem =  new GUIStyle((obj.m_UseCustomStyle)?obj.m_DropDownList.m_normalItem:GUI.skin.button as  GUIStyle);
-				GUIStyle actItem =  new GUIStyle((obj.m_UseCustomStyle)?obj.m_DropDownList.m_activeItem:GUI.skin.button as  GUIStyle);
+				GUIStyle nrmlItem =  new GUIStyle((obj.m_UseCustomStyle)?obj.m_DropDownList.m_normalItem:GUI.skin.button);
+				GUIStyle actItem =  new GUIStyle((obj.m_UseCustomStyle)?obj.m_DropDownList.m_activeItem:GUI.skin.button);
 				nrmlItem.fontSize = (obj.m_Transform.m_autoSize)?((obj.m_UseCustomStyle)?(int)(obj.m_DropDownList.m_normalItem.fontSize * obj.m_Factor):(int)(GUI.skin.button.fontSize * obj.m_Factor)):(obj.m_UseCustomStyle)?obj.m_DropDownList.m_normalItem.fontSize:GUI.skin.button.fontSize;
 				actItem.fontSize = (obj.m_Transform.m_autoSize)?((obj.m_UseCustomStyle)?(int)(obj.m_DropDownList.m_activeItem.fontSize * obj.m_Factor):(int)(GUI.skin.button.fontSize * obj.m_Factor)):(obj.m_UseCustomStyle)?obj.m_DropDownList.m_activeItem.fontSize:GUI.skin.button.fontSize;
 				// The background covers n items with gaps between them and padding at both ends.
