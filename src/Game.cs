@@ -64,13 +64,12 @@ public class Game : MonoBehaviour {
 		{
 			if (timeLeft > 0)
 			{
-				timeLeft -= 1f * Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			}
 			else
 			{
 				timeLeft = 0;
-				// This runs every frame once time hits 0, so the failure flags are set again each
-				// frame.
+				// OutOfTime stops the clock, so this runs once.
 				OutOfTime();
 			}
 		}
@@ -79,7 +78,7 @@ public class Game : MonoBehaviour {
 		{
 			//wait timerDelay secs
 			if (timer < timerDelay)
-			{ timer += 1f * Time.deltaTime; }
+			{ timer += Time.deltaTime; }
 			else
 			{ timer = 0;
 				if (restartLevel)
@@ -141,10 +140,10 @@ public class Game : MonoBehaviour {
 	public void LoadNewLevel(){
 		// After the last scene the game wraps to scene 0. Example: with 5 scenes, level 4 loads 0.
 		int maxLevelCount = Application.levelCount;
-		int flevel = Application.loadedLevel;
+		int currentLevel = Application.loadedLevel;
 		maxLevelCount --;
-		if ( flevel < maxLevelCount)
-		{ Application.LoadLevel(flevel + 1); }
+		if ( currentLevel < maxLevelCount)
+		{ Application.LoadLevel(currentLevel + 1); }
 		else
 		{ Application.LoadLevel(0); }
 	}
