@@ -33,7 +33,7 @@ public class Car : MonoBehaviour {
 	private bool connectPhase = false;
 	private StreelWheel streelWheel;
 	void Start () {
-		//lower ceter of mass
+		//lower center of mass
 		rigidbody.centerOfMass = new Vector3(0, -0.05f, 0);
 		
 		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<Game>();
@@ -52,7 +52,7 @@ public class Car : MonoBehaviour {
 		// before the press. The cast truncates, so anything under 0.2 m/s gives 0.
 		if (joyBrake.tapCount == 0) { carSpeed =(int) (rigidbody.velocity.magnitude * 5); }
 		
-		//BREAK CARH & TRUCK
+		//BRAKE CAR & TRUCK
 		if (joyBrake.tapCount > 0 || clear)
 		{
 			// carSpeed is an int, so this is true whenever it is at least 1. Holding the brake at
